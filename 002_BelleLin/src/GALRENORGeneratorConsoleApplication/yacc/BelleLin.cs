@@ -1,0 +1,9 @@
+namespace GALRENORGeneratorConsoleApplication.yacc
+{
+    /// <summary>
+    /// Parser generator entry class.
+    /// </summary>
+    internal class BelleLin
+    {
+    }
+}

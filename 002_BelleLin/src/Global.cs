@@ -1,0 +1,9 @@
+namespace BelleLin
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    public class Global
+    {
+    }
+}
