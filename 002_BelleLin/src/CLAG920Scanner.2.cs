@@ -9,7 +9,6 @@ namespace BelleLin
     public partial class CLAG920Scanner : GALRENORLexicalAnalyzer
     {
         // Scanner Status
-        int mode = 0; // general mode. 
         // direction for inputed message.
         // 0 : FORWARD.
         // 1 : BACKWARD.

@@ -2,9 +2,9 @@ using System;
 
 namespace BelleLin
 {
-	using Lib;
+	using static BelleLin.Lib;
 
-    public class CLAG920Scanner : GALRENORLexicalAnalyzer
+    public partial class CLAG920Scanner : GALRENORLexicalAnalyzer
     {
         /// <summary>
         /// Counts Delim tokens seen so far. Zero means no delimiter has been read yet, which makes

@@ -1,6 +1,6 @@
 using System;
 using BelleLin;
-using Lib;
+using static BelleLin.Lib;
 
 namespace BelleLin
 {

@@ -87,6 +87,7 @@ namespace BelleLin
             
             NFA       dfa=new NFA();
             LAG91Parser  parser = new LAG91Parser();
+            SaveLexFrame();
             
             parser.lexan.install(sourcefn);
             // Comment and Aux text from the parser is appended to the same temporary file before

@@ -248,12 +248,12 @@ namespace BelleLin
                        if (ch == '}' )
                        {
                        // Repetition is reported to DfaFromLexSource through the name and objValue
-                       // instead of through the pattern text. bef.Substring(1) drops the first
-                       // character collected before the brace.
+                       // instead of through the pattern text: the whole text before the brace
+                       // and the two counts.
                        tk.name = "e{m,n}";
                        ArrayList al = new ArrayList();
                       
-                       al.Add(bef.Substring(1));
+                       al.Add(bef);
                        al.Add(d1);
                        al.Add(d2);
                        tk.objValue = al;
@@ -361,7 +361,7 @@ namespace BelleLin
               string d2 = d;
       // Each repetition count k gets its own pattern made of k copies of "(d)". For example, with
       // d="a" and k=2 the pattern is "(a)(a)". These alternatives are ORed together into N2.
-      for (int k = m; k < n; k++)
+      for (int k = m; k <= n; k++)
       {
       // The pattern is reset before each count so that the copies do not accumulate across
       // iterations.

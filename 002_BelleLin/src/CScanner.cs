@@ -25,7 +25,7 @@ namespace BelleLin
     /// Table-driven scanner for grammar specification files. Install builds the automaton and
     /// Actions maps each accepting state to a token name.
     /// </summary>
-    class CScanner11 : GALRENORLexicalAnalyzer
+    class GALRENORParserLex : GALRENORLexicalAnalyzer
     {
         /// <summary>
         /// For test purposes
@@ -1215,5 +1215,5 @@ namespace BelleLin
             // the ID states, even though Actions gives it its own name.
             this.Lookaheads = (new string[]{"15;;","3;;","15;;","1,2,4,7,8,9,10,11,15;;","21;;","12;;","20;;"}); 
         } // Install
-    } // CScanner11
+    } // GALRENORParserLex
 } // namespace

@@ -257,11 +257,9 @@ namespace BelleLin
             Production p;
             foreach (Production prod in J)
             {
-                // J must share this set's core. If a production is missing, idx is -1 and the
+                // J must share this set's core. If an item is missing, idx is -1 and the
                 // indexer throws.
-                idx = IsHas(prod);
-                // Matching ignores the dot, so with several items of the same production at
-                // different dots the first one always receives the merged lookaheads.
+                idx = IsHasSameCore(prod);
                 p = (Production)this[idx];
                 foreach (string node in prod.lookahead)
                     if (!p.lookahead.Contains(node))

@@ -247,12 +247,12 @@ namespace BelleLin
         #region make tree
         /// <summary>
         /// Uses the instance token reader and stack, so the stack is not cleared between calls and
-        /// the result is taken from the bottom entry pushed first; an empty input leaves root null
-        /// and Display throws.
+        /// the result is taken from the top entry pushed last; an empty input leaves root null
+        /// and Display throws. insertDot first writes each concatenation as '#'.
         /// </summary>
         public CNode TreeFromRE(string RE)
         {
-            string re = RE;
+            string re = insertDot(RE);
             token.Install(re);
             token.NextChar(); // 1 '(' '#' 
             // Parsing repeats until input runs out, so several top-level expressions each leave a
@@ -316,11 +316,7 @@ namespace BelleLin
                     if (!IsOperator(token.NextOne))
                         str += '#';
                 }
-                else if (token.value == "|")
-                {
-                    if (!IsOperator(token.NextOne))
-                        str += '#';
-                }
+                else if (token.value == "|") { ; }
                 else if (token.value == "#")
                 {
                     if (!IsOperator(token.NextOne))

@@ -1,0 +1,107 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using Xunit;
+
+namespace BelleLin.Tests
+{
+    public class LALRParserTests
+    {
+        class LAG91Probe : LAG91Parser
+        {
+            public LRGrammar Grammar { get { return grammar; } }
+        }
+
+        static List<string> Entries(NFA table)
+        {
+            return table.transition.transs.Cast<Trans>()
+                .Select(t => t.p + " " + t.edge + " " + (t.action == 0 ? "" : t.action + " ") + t.q).ToList();
+        }
+
+        [Fact]
+        public void YaccWritesTheParserGeneratorsOwnParser()
+        {
+            string file = Path.Combine(TestSupport.NewFolder(), "parser.cs");
+            string output = TestSupport.Console(() => new ParserGeneratorGenerator().Do(file));
+
+            string[] src = File.ReadAllLines(file);
+            Assert.Contains("    public class GALRENORParserTab : LRParser", src);
+            Assert.Contains("namespace BelleLin", src);
+            Assert.Contains("lexan = new GALRENORParserLex();", src);
+            Assert.Equal(112, src.Count(l => l.StartsWith("A.Add(")));
+            Assert.Equal(16, src.Count(l => l.StartsWith("O.Add(")));
+            Assert.Equal(35, src.Where(l => l.StartsWith("A.Add(")).Select(l => l.Split(',')[0]).Distinct().Count());
+            Assert.Contains("                    RAdd(S[3],S[4]);", src);
+            Assert.Contains("                    S[0]=S[1]+\" \"+S[2];", src);
+            Assert.Contains("P.Add(\"def -> \");", src);
+            Assert.Equal("P.Add(\"doc -> def DELIM trans DELIM auxi\");", src.First(l => l.StartsWith("P.Add(")));
+            Assert.DoesNotContain("Conflict", output);
+        }
+
+        [Fact]
+        public void TheGrammarOfLAG91ParserGivesItsOwnTable()
+        {
+            LAG91Probe parser = new LAG91Probe();
+            LRGrammar lr = parser.Grammar;
+            Grammar g = new Grammar();
+            g.S = lr.N.First(n => n.name.EndsWith("'")).name.TrimEnd('\'');
+            g.Add(g.N, string.Join(" ", lr.N.Select(n => n.name).Where(n => !n.EndsWith("'"))));
+            g.Add(g.T, string.Join(" ", lr.T.Select(t => t.name)));
+            foreach (Prod p in lr.Prods)
+                g.P.Add(p.head.name + " -> " + string.Join(" ", p.body.Select(s => ((Terminal)s).name)));
+            Assert.Equal(45, g.P.Count);
+
+            LALRParsingTable tab = new LALRParser().MakeLALRTable(g);
+
+            LRParsingTable shipped = (LRParsingTable)typeof(LRParser)
+                .GetField("parsingTable", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(parser);
+            List<string> actions = Entries(tab.ActionTable);
+            List<string> gotos = Entries(tab.GotoTable);
+            Assert.Equal(1050, actions.Count);
+            Assert.Equal(61, gotos.Count);
+            Assert.Equal(66, tab.ActionTable.transition.transs.Cast<Trans>().Select(t => t.p).Distinct().Count());
+            Assert.Equal(shipped.Actions.Select(a => a.state + " " + a.symbol.name + " " + a.action + " " + a.no).OrderBy(s => s),
+                actions.OrderBy(s => s));
+            Assert.Equal(shipped.Gotos.Select(a => a.state + " " + a.symbol.name + " " + a.nextState).OrderBy(s => s),
+                gotos.OrderBy(s => s));
+        }
+
+        [Fact]
+        public void AConflictIsReportedAndTheTableKeepsShiftThenTheEarlierProduction()
+        {
+            Grammar g = new Grammar();
+            g.S = "S";
+            g.Add(g.N, "S E A B");
+            g.Add(g.T, "+ id x ;");
+            g.P.Add("S -> E ;");
+            g.P.Add("S -> A");
+            g.P.Add("S -> B");
+            g.P.Add("E -> E + E");
+            g.P.Add("E -> id");
+            g.P.Add("A -> x");
+            g.P.Add("B -> x");
+            LALRParsingTable tab = null;
+
+            string output = TestSupport.Console(() => tab = new LALRParser().MakeLALRTable(g));
+
+            List<Trans> entries = tab.ActionTable.transition.transs.Cast<Trans>().ToList();
+            Assert.Equal(2, output.Split('\n').Count(l => l.StartsWith("Conflict")));
+            Trans afterSum = entries.Single(t => t.edge == "+" && t.prod == null && entries.Any(r => r.p == t.p && r.action == 'r' && r.q == 4));
+            Assert.Equal('s', afterSum.action);
+            Trans afterX = entries.Single(t => t.edge == "" + Lib.EOF && t.action == 'r' && (t.q == 6 || t.q == 7));
+            Assert.Equal(6, afterX.q);
+        }
+
+        [Fact]
+        public void TheSecondGrammarOfParserGeneratorGeneratorEndsInGrammarsError()
+        {
+            string file = Path.Combine(TestSupport.NewFolder(), "parser.cs");
+            Exception e = Assert.Throws<Exception>(() => TestSupport.Console(
+                () => new ParserGeneratorGenerator().Do(file, "NS", "Tab", "Lex")));
+            Assert.Contains("In Grammar CLass", e.Message);
+            Assert.False(File.Exists(file));
+        }
+    }
+}
