@@ -6,12 +6,12 @@ namespace BelleLin.Tests
     public class CalculatorTests
     {
         [Fact]
-        public void TestPrintsEachLineOfCalculatorTxtThenTheSyntaxError()
+        public void SimpleCalculatorPrintsEachLineOfCalculatorTxtThenTheSyntaxError()
         {
             string file = Path.Combine(System.AppContext.BaseDirectory, "Calculator.txt");
             File.WriteAllText(file, "2+3*4\n(2+3)*4\n\n7-2-1\n8/2/2\n2+*3\n9\n");
 
-            string output = TestSupport.Console(() => new CalculatorParser().Test());
+            string output = TestSupport.Console(() => TestSupport.Main("SimpleCalculator", "SimpleCalculator.Program"));
 
             string[] lines = output.Split('\n');
             Assert.Equal(new[] { "14", "20", "4", "2" }, lines[0..4]);

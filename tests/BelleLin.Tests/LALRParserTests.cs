@@ -20,11 +20,17 @@ namespace BelleLin.Tests
                 .Select(t => t.p + " " + t.edge + " " + (t.action == 0 ? "" : t.action + " ") + t.q).ToList();
         }
 
+        const string Generator = "GALRENORGeneratorConsoleApplication";
+        const string Entry = "GALRENORGeneratorConsoleApplication.yacc.BelleLin";
+
         [Fact]
         public void YaccWritesTheParserGeneratorsOwnParser()
         {
             string file = Path.Combine(TestSupport.NewFolder(), "parser.cs");
-            string output = TestSupport.Console(() => new ParserGeneratorGenerator().Do(file));
+            object rc = null;
+            string output = TestSupport.Console(() => rc = TestSupport.Main(Generator, Entry, "yacc", file));
+
+            Assert.Equal(0, rc);
 
             string[] src = File.ReadAllLines(file);
             Assert.Contains("    public class GALRENORParserTab : LRParser", src);
@@ -38,6 +44,21 @@ namespace BelleLin.Tests
             Assert.Contains("P.Add(\"def -> \");", src);
             Assert.Equal("P.Add(\"doc -> def DELIM trans DELIM auxi\");", src.First(l => l.StartsWith("P.Add(")));
             Assert.DoesNotContain("Conflict", output);
+        }
+
+        [Fact]
+        public void TheGeneratorProgramPrintsHowToCallItAndFailsOnAGeneratorsError()
+        {
+            object rc = null;
+            string usage = TestSupport.Console(() => rc = TestSupport.Main(Generator, Entry));
+            Assert.Equal(1, rc);
+            Assert.Contains("lex SPEC NAMESPACE CLASS", usage);
+            Assert.Contains("yacc FILE", usage);
+
+            string missing = Path.Combine(TestSupport.NewFolder(), "missing.lex");
+            string error = TestSupport.Console(() => rc = TestSupport.Main(Generator, Entry, "lex", missing, "NS", "C"));
+            Assert.Equal(1, rc);
+            Assert.Contains("missing.lex", error);
         }
 
         [Fact]

@@ -41,6 +41,22 @@ namespace BelleLin.Tests
             return w.ToString();
         }
 
+        /// <summary>Runs the Main of a program of the solution, with no standard input.</summary>
+        public static object Main(string assembly, string type, params string[] args)
+        {
+            TextReader saved = System.Console.In;
+            System.Console.SetIn(new StringReader(""));
+            try
+            {
+                return Assembly.Load(assembly).GetType(type)
+                    .GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { args });
+            }
+            finally
+            {
+                System.Console.SetIn(saved);
+            }
+        }
+
         /// <summary>Compiles a generated source file with the library and creates its class.</summary>
         public static GALRENORLexicalAnalyzer CompileScanner(string sourceFile, string className)
         {
