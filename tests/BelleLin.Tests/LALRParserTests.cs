@@ -116,6 +116,28 @@ namespace BelleLin.Tests
         }
 
         [Fact]
+        public void MergedStatesKeepTheLookaheadsOfEachItem()
+        {
+            // After x, both contexts hold T -> x . and T -> . x; only e and f may follow T there.
+            Grammar g = new Grammar();
+            g.S = "S";
+            g.Add(g.N, "S B T");
+            g.Add(g.T, "x z c e f");
+            g.P.Add("S -> B");
+            g.P.Add("S -> T e");
+            g.P.Add("S -> z B");
+            g.P.Add("S -> z T f");
+            g.P.Add("B -> x T c");
+            g.P.Add("T -> x");
+
+            LALRParsingTable tab = new LALRParser().MakeLALRTable(g);
+
+            List<Trans> entries = tab.ActionTable.transition.transs.Cast<Trans>().ToList();
+            int afterX = entries.Single(t => t.p == 0 && t.edge == "x").q;
+            Assert.Equal(new[] { "e", "f" }, entries.Where(t => t.p == afterX && t.action == 'r').Select(t => t.edge).OrderBy(e => e));
+        }
+
+        [Fact]
         public void TheSecondGrammarOfParserGeneratorGeneratorEndsInGrammarsError()
         {
             string file = Path.Combine(TestSupport.NewFolder(), "parser.cs");
