@@ -36,19 +36,19 @@ namespace BelleLin
                 case 4:/*line -- CR */
                     break;
                 case 5:/*expr -- expr + term */
-                    S[0] = (int)S[1] + (int)S[3];
+                    S[0] = (double)S[1] + (double)S[3];
                     break;
                 case 6:/*expr -- expr - term */
-                    S[0] = (int)S[1] - (int)S[3];
+                    S[0] = (double)S[1] - (double)S[3];
                     break;
                 case 7:/*expr -- term */
                     S[0] = S[1];
                     break;
                 case 8:/*term -- term * factor */
-                    S[0] = (int)S[1] * (int)S[3];
+                    S[0] = (double)S[1] * (double)S[3];
                     break;
                 case 9:/*term -- term / factor */
-                    S[0] = (int)S[1] / (int)S[3];
+                    S[0] = (double)S[1] / (double)S[3];
                     break;
                 case 10:/*term -- factor */
                     S[0] = S[1];

@@ -57,8 +57,9 @@ namespace BelleLin
                 case 7:
                 case 10:
                 case 11:
-                    // Only number states set yyoval here, from the whole lexeme text.
-                    yyoval = int.Parse(lexbuf);
+                    // Only number states set yyoval here, from the whole lexeme text; 10 and 11 end
+                    // a number with a decimal point or an exponent, so every number is a double.
+                    yyoval = double.Parse(lexbuf, System.Globalization.CultureInfo.InvariantCulture);
                     return "NUM"; 
                 case 4:
                     return "CR"; 
