@@ -84,11 +84,13 @@ namespace BelleLin
                 }
                 else
                 {
+                    // forward stays on eof, so later calls read it again.
                     rs.Close();
+                    forward--;
                 }
             }
 
-            // forwardMax records the furthest position read, and IsDone compares against it.
+            // forwardMax records the furthest position read.
             if (forward > forwardMax) forwardMax = forward;
             if (ch == '\n') lineNo++;
 
@@ -190,15 +192,15 @@ namespace BelleLin
             }
             else
             {
-                for (int i = n-1; i > 0; i--)
+                for (int i = n; i < 0; i++)
                     ch = RetractCh();
             }
             return ch;
         }
  
         /// <summary>
-        /// Positive n reads n symbols forward and returns the last one. Negative n steps back |n|-1
-        /// times, so -1 does not move at all.
+        /// Positive n reads n symbols forward and returns the last one. Negative n steps back |n|
+        /// symbols and returns the last one stepped over.
         /// </summary>
         public string PeekSymbolRelativly(int n)
         {
@@ -211,7 +213,7 @@ namespace BelleLin
             }
             else
             {
-                for (int i = n-1; i > 0; i--)
+                for (int i = n; i < 0; i++)
                     re = RetractSymbol();
             }
             return re;
@@ -259,7 +261,7 @@ namespace BelleLin
  			 int  i=0;
 			 string rs="";
 
-			 while(i==ln)
+			 while(i<ln && (forward>0 || pageNo>0))
 			 {
 			    char ch=RetractCh();
  			    if (ch == '\n')
@@ -305,12 +307,13 @@ namespace BelleLin
 
         public string ExtractLexeme()
         {
-            return Substring(this.lexeme_begining, this.forward - this.lexeme_begining);
+            // A lexeme that wraps from the second half back to the first ends below its start.
+            return Substring(this.lexeme_begining, (this.forward - this.lexeme_begining + BufferSize) % BufferSize);
         }
 
 		/// <summary>
-		/// A negative forward is reported and ends the scan. A position past forwardMax also counts
-		/// as done.
+		/// A negative forward is reported and ends the scan. The real end of input, an eof that is
+		/// not the sentinel in the last slot of a half, also counts as done.
 		/// </summary>
 		public bool IsDone()
 		{
@@ -319,7 +322,7 @@ namespace BelleLin
                  Console.Write("Aborted abruptedly :  forward :"+forward+" char nextChar() in GALRENORLexicalAnalyzer()");
 			     return true;
 			 }
-			 else if(forward>forwardMax)
+			 else if(forward>forwardMax || buffer[forward]==eof && forward%BufferHalfSize!=BufferHalfSize-1)
 			    return true;
 
 			 return false;

@@ -65,9 +65,7 @@ namespace BelleLin
             hd = hd + "\n*";
 
             hd = hd + "\n* source filname   (LEX) : " + sourceFileName;
-            // This prints the temporary name. At this point that file has already been renamed to
-            // the .cs name.
-            hd = hd + "\n* target filname   (C#)  : " + targetFileName;
+            hd = hd + "\n* target filname   (C#)  : " + cfn;
             hd = hd + "\n* target NameSpace (C#)  : " + NameSpace;
             hd = hd + "\n* target ClassName (C#)  : " + ClassName;
             
@@ -103,7 +101,7 @@ namespace BelleLin
        {
            tkvalue = "\n" + tkvalue.Substring(1, tkvalue.Length - 1);
            tk.Value = tkvalue.Replace("\\n", "\n").Replace("\\r", "\r").Replace("\\t", "\t");
-           tk.Action = tk.Action.Replace( "{'", "{ LexbufTrim(1,0); ");
+           tk.Action = tk.Action.Replace( "{", "{ LexbufTrim(1,0); ");
        }
     // A group that starts with ^, such as "(^ab)", is treated like a leading ^ that sits inside
     // the parentheses.
@@ -461,6 +459,7 @@ namespace BelleLin
                    if (ch == '{')
                    {
                        exp = "";
+                       d1 = d2 = "";
                        Q = 1;
                    }
                    else if (ch == '[')
@@ -623,7 +622,7 @@ namespace BelleLin
    /// Returns the next rule as a Token. State 0 reads "name pattern" definitions. %{ ... %} is
    /// copied to the output file verbatim. The first %% starts the rules section (state 10). The
    /// second %% copies the rest of the file as auxiliary code and returns Done. If the buffer ends
-   /// before the second %%, the method returns null.
+   /// before the second %%, error() throws.
    /// </summary>
    private Token NextToken()
    {
@@ -705,6 +704,7 @@ namespace BelleLin
                    return null;
         }	
    }
+        error("The specification ends before its second %%.");
         return null;
    }
    /// <summary>

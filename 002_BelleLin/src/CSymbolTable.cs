@@ -108,9 +108,8 @@ namespace BelleLin
             this.index = 0;
             for (; this.index < this.Count; index++)
             {
-                // The token is compared with == on object, which tests references. A boxed enum or
-                // int matches only the very same boxed instance.
-                if (this.Dict[index].token == token &&
+                // The token is compared by value, so an equal boxed enum or int matches too.
+                if (object.Equals(this.Dict[index].token, token) &&
                     this.Dict[index].lexeme == lexeme)
                     return this.index;
             }

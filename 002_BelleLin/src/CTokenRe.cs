@@ -72,7 +72,7 @@ namespace BelleLin
             {
                 string ch = buf[pos++].ToString();
                 // support excape sequences
-                if (ch == "\\")
+                if (ch == "\\" && pos < buf.Length)
                 {
                     ch += buf[pos++];
                 }

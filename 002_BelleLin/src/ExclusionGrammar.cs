@@ -18,8 +18,8 @@ namespace BelleLin
         }
 
         /// <summary>
-        /// The 'new' modifier hides Object.ToString, so a call through IGrammarSymbol or object
-        /// does not reach this method.
+        /// The 'new' modifier hides Object.ToString, so a call through object does not reach this
+        /// method; a call through IGrammarSymbol does, since it implements that interface's member.
         /// </summary>
         public new string ToString()
         {
@@ -78,8 +78,9 @@ namespace BelleLin
 
         public Prod(string sprod)
         {
-            // One pass of Replace leaves runs of three or more spaces, which become empty symbols.
-            sprod = sprod.Replace("  ", " ");
+            // Runs of spaces become one space. A trailing space, as in "A -> ", leaves the empty
+            // symbol that marks an epsilon production.
+            while (sprod.Contains("  ")) sprod = sprod.Replace("  ", " ");
 
             string[] strlist = sprod.Split(' ');
 
@@ -109,8 +110,8 @@ namespace BelleLin
 
             for (int i = 0; i < body.Count; i++)
             {
-                // body[i] is typed as IGrammarSymbol, so this calls Object.ToString rather than
-                // the hiding 'new' method, and prints the type name instead of the symbol name.
+                // body[i] is typed as IGrammarSymbol, whose ToString the symbol's own method
+                // implements, so the symbol name is printed.
                 s += body[i].ToString() + " ";
             }
 

@@ -336,6 +336,7 @@ namespace BelleLin
 
 			forward=0 ;
 			lineNo = 0 ;
+			line_begining = 0 ;
 		}
 		
 		
@@ -378,7 +379,8 @@ namespace BelleLin
 
 			c=sourceFile[forward++];
 			
-			if ( c == '\n' )
+			// A newline read again after a rewind ends at line_begining and is not counted twice.
+			if ( c == '\n' && forward > line_begining )
 			{
 				lineNo++;
 				line_begining = forward;
@@ -481,25 +483,24 @@ namespace BelleLin
 				new_re += ch;
 				if ( ch=='\\' )
 				{
-					// i++ gives the char at the old index, which is the backslash again, and then
-					// advances. The loop's own i++ then skips the escaped char.
-					ch = re[i++];
+					// The escaped char is copied as it is and the loop's own i++ moves past it.
+					ch = re[++i];
 					new_re += ch;
 				}
 				else 
 				{
 					if ( ch=='{' )
 					{
-						new_re = new_re.Remove(re.Length-1); // not necessary
+						new_re = new_re.Remove(new_re.Length-1); // not necessary
 						defName += ch;
 					}
-					else if ( defName != "" )
+					else if ( defName != "" && ch!='}' )
 					{
 						defName += ch;
 					}
 					else if ( ch=='}' )
 					{
-						new_re = new_re.Remove(re.Length-1); // necessary
+						new_re = new_re.Remove(new_re.Length-1); // necessary
 						defName = defName.Remove(0, 1);
 						int k = st.Look_Up(defName);
 						if ( k==-1 )

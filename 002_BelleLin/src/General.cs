@@ -301,7 +301,7 @@ namespace BelleLin
                 c = ch;
                 // Codes are joined with no separator or padding, e.g. "A\n" gives "41A", so the
                 // output cannot be split back into characters.
-                str += System.Convert.ToInt16(c).ToString("X");
+                str += ((int)c).ToString("X");
             }
 
             return str;
@@ -314,8 +314,7 @@ namespace BelleLin
         /// <returns></returns>
         public static string toHexas(char ch)
         {
-            // Code points above 0x7FFF overflow Int16 and throw OverflowException.
-            String str = "\\x" + System.Convert.ToInt16(ch).ToString("X");
+            String str = "\\x" + ((int)ch).ToString("X");
 
             return str;
         }
@@ -350,12 +349,9 @@ namespace BelleLin
                     temp += ch;
                     if (ch == '\\')
                     {
-                        // A backslash copies the next two characters without checking them. Only
-                        // the second of the two is compared against toCh, so an escaped delimiter
-                        // does not end the scan.
+                        // A backslash copies the next character without checking it, so an
+                        // escaped delimiter does not end the scan.
                         temp += buf[ptr++];
-                        ch = buf[ptr++];
-                        temp += ch;
                     }
 
                     // A missing closing delimiter usually throws IndexOutOfRange at the buf read
@@ -379,9 +375,10 @@ namespace BelleLin
             {
                 System.Console.WriteLine(e.Message);
                 System.Console.WriteLine(buf);
-                // On an exception ptr is not restored, and whatever was collected so far is
-                // returned.
+                // As for a missing delimiter above, ptr is restored and nothing is returned.
                 System.Console.WriteLine(buf.Substring(saved_ptr, buf.Length - saved_ptr));
+                ptr = saved_ptr;
+                temp = "";
             }
             return temp;
         }

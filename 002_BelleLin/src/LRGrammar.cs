@@ -75,9 +75,8 @@ namespace BelleLin
             // cleansing invalid string format.
             symbolList = symbolList.Replace("  ", " ");
 
-            // Replace removes only one pass of doubled spaces, so three or more spaces in a row
-            // still split into empty names that get added as symbols.
-            string[] symbols = symbolList.Split(' ');
+            // Leading, trailing or repeated spaces give no empty names.
+            string[] symbols = symbolList.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 
             // index : 2 - ~.
             foreach (String symbol in symbols)
@@ -96,9 +95,8 @@ namespace BelleLin
             // cleansing invalid string format.
             symbolList = symbolList.Replace("  ", " ");
 
-            // As in NonterminalAdd, leading, trailing or tripled spaces produce empty-named
-            // terminals.
-            string[] symbols = symbolList.Split(' ');
+            // As in NonterminalAdd, leading, trailing or repeated spaces give no empty names.
+            string[] symbols = symbolList.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 
             // index : 2 - ~.
             foreach (String symbol in symbols)

@@ -173,11 +173,12 @@ namespace BelleLin
                 }
                 else if (A.action == 'r')
                 {
-                    // Pops one state per body symbol, including an empty-body marker, unlike
-                    // ParseSDD, which treats an empty first symbol as zero length.
+                    // Pops one state per body symbol; as in ParseSDD, an empty first symbol marks
+                    // an epsilon rule, which pops nothing.
                     Prod f = grammar.Prods[A.no - 1];
+                    int k = f.body[0].ToString() == "" ? 0 : f.body.Count;
 
-                    for (int i = 0; i < f.body.Count; i++)
+                    for (int i = 0; i < k; i++)
                         stack.Pop();
 
 
@@ -440,8 +441,9 @@ namespace BelleLin
                 else if (A.action == 'r')
                 {
                     Prod f = grammar.Prods[A.no - 1];
+                    int k = f.body[0].ToString() == "" ? 0 : f.body.Count;
 
-                    for (int i = 0; i < f.body.Count; i++)
+                    for (int i = 0; i < k; i++)
                         stack.Pop();
 
 

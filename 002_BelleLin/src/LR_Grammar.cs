@@ -142,7 +142,7 @@ namespace BelleLin
             if (aS.Count == N.Count + T.Count)
                 return mssg;
             else if ( aS.Count == N.Count + T.Count + 1
-                        && aS.IndexOf("") != -1)
+                        && aS.IndexOf("") != -1 && mssg == "[]")
                 return "";
             else 
                 return " Terminal Or Nonteminal Symbol 오류 "+ mssg;
@@ -272,9 +272,12 @@ namespace BelleLin
             Grammar grammar = new Grammar();
             foreach (String s in N)
                 grammar.N.Add(s);
-            // T is shared with the clone rather than copied, so changing one grammar's terminals
-            // changes the other's. S, name and F are not copied.
-            grammar.T = T;
+            foreach (String s in T)
+                grammar.T.Add(s);
+            grammar.S = S;
+            grammar.name = name;
+            if (F != null)
+                grammar.F = Array.ConvertAll(F, f => (ArrayList)f.Clone());
             foreach (Production p in P)
             {
                 grammar.P.Add(p.Clone());

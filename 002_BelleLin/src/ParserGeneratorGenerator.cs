@@ -80,7 +80,7 @@ namespace BelleLin
             grammar.S = "doc";
 
 
-            grammar.Add(grammar.N, "doc def trans idlist oplist gm");
+            grammar.Add(grammar.N, "doc def trans idlist oplist gm auxi list");
             grammar.Add(grammar.T, "%% %{ %} % ID OP ACTION AUXI COMMENT0 COMMENT ; : | { } \'");
 
             Productions prod = grammar.P;
@@ -89,13 +89,13 @@ namespace BelleLin
             prod.Add("doc -> def %% trans %% auxi"); // h
             prod.Add("def -> def COMMENT0", "Output(T2);");
             prod.Add("def -> def % ID list", "RAdd(T3,T4);");
-            prod.Add("def -> def /* COMMENT */"); // h
+            prod.Add("def -> def COMMENT"); // h
 
             prod.Add("def ->"); // h
 
             prod.Add("idlist -> list ID", "T0=T1+\" \"+T2;");
             prod.Add("oplist -> list OP", "T0=T1+\" \"+T2;");
-            prod.Add("oplist ->;"); // h
+            prod.Add("oplist -> ;"); // h
 
             prod.Add("trans -> trans ID : gm { ACTION }", "GAdd(T2,T4,T6); FILL(T2);");
             prod.Add("trans -> trans ID : gm", "GAdd(T2,T4,\"\");");

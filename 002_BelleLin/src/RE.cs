@@ -97,8 +97,8 @@ namespace BelleLin
         }
 
         /// <summary>
-        /// Repetition from an object count pair: m-1 concatenations give a{m}, then the result is
-        /// ORed with itself n-m times.
+        /// Repetition from an object count pair: m-1 concatenations give a{m}, then each longer
+        /// concatenation up to a{n} is ORed in; m == 0 starts from the empty match.
         /// </summary>
         public NFA re(object mode,object re1, object re2, object re3)
         {
@@ -114,20 +114,20 @@ namespace BelleLin
                          int  m   = (int)  re2;
                          int  n   = (int)  re3;
                          
-                         rs = nfa;
+                         rs = m == 0 ? new NFA(0, "", 1) : nfa;
  
                        	for (int i = 1; i < m; i++)
                         {
                             rs = rs.DotOperatoion(rs, nfa);
                         }
                           
-                          // From here nfa holds the m-fold concatenation, so the later ORs combine
-                          // that same automaton.
-                          nfa = rs;  
+                          // From here an holds the i-fold concatenation, one longer on each OR.
+                          NFA an = rs;  
                           
                         for(int i=m; i<n; i++)
                         {
-                            rs=rs.OrOperatoion(rs,nfa);
+                            an = an.DotOperatoion(an, nfa);
+                            rs=rs.OrOperatoion(rs,an);
                         }
 
                        rs.name = ((NFA)re1).name + "{"+m+"."+n+"}";
@@ -183,9 +183,8 @@ namespace BelleLin
                         {
                             NFA nfa = (NFA)rel;
                            
-                            // When m is 0 the inner loop does not run for i == 0, so tmp stays
-                            // null.
-                            NFA tmp = null;
+                            // For i == 0 the inner loop does not run and tmp is the empty match.
+                            NFA tmp = i == 0 ? new NFA(0, "", 1) : null;
                             for (int j = 0; j < i; j++)
                             {
                                 if (j == 0)
@@ -201,6 +200,8 @@ namespace BelleLin
                             else
                                 rs = (rs).OrOperatoion(rs, tmp);
                         }
+                        if (rs == null)
+                            Error(" Error in the repetition " + rer + " : n is less than m.");
 
                        	 rs.name = ((NFA)rel).name + "{"+m+"."+n+"}";
 

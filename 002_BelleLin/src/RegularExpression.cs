@@ -509,8 +509,7 @@ namespace BelleLin
             for (int i = 0; i < stack.Count; i++)
             {
                 CNode n = (CNode)(stack.ToArray()[i]);
-                // "[1]" has no braces, so the node number at index 1 is not printed.
-                string str = string.Format("[{0}] [1]{2}   PL{3}    LL:{4}  CL:{5} RL:{6}"
+                string str = string.Format("[{0}] [{1}]{2}   PL{3}    LL:{4}  CL:{5} RL:{6}"
                     , i, n.no, n.val, n.PL != null ? n.PL.val : "", n.LL != null ? n.LL.val : "", n.CL != null ? n.CL.val : "", n.RL != null ? n.RL.val : "");
                 Console.WriteLine(str);
             }

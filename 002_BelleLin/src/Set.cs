@@ -68,9 +68,8 @@ namespace BelleLin
 
         /// <summary>
         /// Selection sort that orders sets by their first differing element. Only the overlapping
-        /// prefix is compared, so (1,2) and (1,2,3) count as equal and keep their relative order.
-        /// Example: [(2),(1,5),(1,3)] becomes [(1,5),(1,3),(2)] because j only moves k when a
-        /// smaller element is found before any larger one.
+        /// prefix is compared, so (1,2) and (1,2,3) count as equal. Example: [(2),(1,5),(1,3)]
+        /// becomes [(1,3),(1,5),(2)].
         /// </summary>
         public void Sort()
         {
@@ -81,14 +80,13 @@ namespace BelleLin
                 k = i;
                 for (int j = i + 1; j < sets.Count; j++)
                 {
-                    // The break leaves only the innermost loop. An element of sets[j] larger than
-                    // the same element of sets[k] does not stop the scan, so a later smaller
-                    // element can still move k.
+                    // The first differing element decides, and the break leaves only the
+                    // innermost loop.
                     for (int m = 0; m < ((Set)sets[j]).Count && m < ((Set)sets[k]).Count; m++)
                     {
-                        if (((Set)sets[j])[m] < ((Set)sets[k])[m])
+                        if (((Set)sets[j])[m] != ((Set)sets[k])[m])
                         {
-                            k = j;
+                            if (((Set)sets[j])[m] < ((Set)sets[k])[m]) k = j;
                             break;
                         }
                     }

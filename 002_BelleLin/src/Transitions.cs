@@ -545,7 +545,7 @@ namespace BelleLin
             this.state = M.state.Clone();
             this.Alphabet = (System.Collections.ArrayList)M.Alphabet.Clone();
             this.name = M.name;
-            this.TokenList = (System.Collections.ArrayList)M.TokenList.Clone();
+            this.TokenList = M.TokenListClone();
         }
         public void AddTransitionFrom(NFA M) 
         {
@@ -621,7 +621,7 @@ namespace BelleLin
                 {
                     m.Add(df.state[i]);
                 }
-            T.Add(m);
+            if (m.Count > 0) T.Add(m);
             bool b_flag = false;
             do
             {
@@ -640,14 +640,16 @@ namespace BelleLin
                     foreach (object obj in df.Alphabet)
                     {
                         string a = (string)obj;
-                        Set[] setT = new Set[T.Count]; for (int v = 0; v < setT.Length; v++) setT[v] = new Set();
+                        Set[] setT = new Set[T.Count + 1]; for (int v = 0; v < setT.Length; v++) setT[v] = new Set();
                         for (int j = 0; j < tempSet.Count; j++)
                         {
                             int p = tempSet[j];
                             // Only the first target is taken, which assumes the input is
-                            // deterministic; a state with no move on the symbol yields no group
-                            // here and is left out of setT.
-                            int k = df.transition.NextSate(p, a)[0];
+                            // deterministic; the states with no move on the symbol make up the
+                            // last part of setT.
+                            Set moves = df.transition.NextSate(p, a);
+                            if (moves.Count == 0) setT[T.Count].Add(p);
+                            int k = moves.Count > 0 ? moves[0] : -1;
                             for (int l = 0; l < T.Count; l++)
                                 if (((Set)T[l]).HasNum(k))
                                 {
@@ -677,7 +679,7 @@ namespace BelleLin
                                 {
                                     bool b = false;
                                     for (int u = 0; u < P.Count; u++)
-                                        if (P[u] == setT[l])
+                                        if ((Set)P[u] == setT[l])
                                         {
                                             b = true; break;
                                         }
@@ -686,6 +688,9 @@ namespace BelleLin
                                     bchanged = true;
                                 }
                             }
+                            // The parts are split further in the next pass, so no other symbol
+                            // splits this group again into overlapping parts.
+                            break;
                         }
                     }
 
@@ -739,7 +744,9 @@ namespace BelleLin
                     string a = (string)New.Alphabet[i];
                     // Any member stands for its group once groups are stable, so the first
                     // member's move is used.
-                    int k = df.transition.NextSate(tset[0], a)[0];
+                    Set moves = df.transition.NextSate(tset[0], a);
+                    if (moves.Count == 0) continue;
+                    int k = moves[0];
                     int ii = 0;
                     for (ii = 0; ii < Groups.Count; ii++)
                         if (Groups[ii].HasNum(k)) break;

@@ -138,13 +138,35 @@ namespace BelleLin.Tests
         }
 
         [Fact]
-        public void TheSecondGrammarOfParserGeneratorGeneratorEndsInGrammarsError()
+        public void AClonedGrammarKeepsItsOwnTerminalsAndItsStartSymbol()
+        {
+            Grammar g = new Grammar();
+            g.S = "E";
+            g.Add(g.N, "E");
+            g.Add(g.T, "id +");
+            g.P.Add("E -> E + id");
+            g.P.Add("E -> id");
+
+            Grammar clone = g.Clone();
+            clone.Add(clone.T, "*");
+            LALRParsingTable tab = new LALRParser().MakeLALRTable(clone);
+
+            Assert.Equal(new[] { "id", "+" }, g.T.Cast<string>());
+            Assert.Contains(tab.ActionTable.transition.transs.Cast<Trans>(), t => t.action == 'a' && t.edge == "" + Lib.EOF);
+        }
+
+        [Fact]
+        public void TheSecondGrammarOfParserGeneratorGeneratorWritesItsParser()
         {
             string file = Path.Combine(TestSupport.NewFolder(), "parser.cs");
-            Exception e = Assert.Throws<Exception>(() => TestSupport.Console(
-                () => new ParserGeneratorGenerator().Do(file, "NS", "Tab", "Lex")));
-            Assert.Contains("In Grammar CLass", e.Message);
-            Assert.False(File.Exists(file));
+            TestSupport.Console(() => new ParserGeneratorGenerator().Do(file, "NS", "Tab", "Lex"));
+
+            string[] src = File.ReadAllLines(file);
+            Assert.Contains("    public class Tab : LRParser", src);
+            Assert.Contains("lexan = new Lex();", src);
+            Assert.Contains("G.Add(G.N,\"doc' doc def trans idlist oplist gm auxi list\");", src);
+            Assert.Contains("P.Add(\"def -> def COMMENT\");", src);
+            Assert.Contains("P.Add(\"oplist -> ;\");", src);
         }
     }
 }

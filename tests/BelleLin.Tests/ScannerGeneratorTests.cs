@@ -62,6 +62,43 @@ namespace BelleLin.Tests
         }
 
         [Fact]
+        public void ACLexScannerRuleAnchoredAtALineStartKeepsOnlyItsOwnText()
+        {
+            string spec = Write("anchor.lex", "%%\n^ab     { return \"AB\"; }\n[a-z]+  { return \"ID\"; }\n[ \\n]+  { return \"WS\"; }\n%%\n");
+            TestSupport.Console(() => new CLexScanner().GenerateLA(spec, "Gen", "AnchorScanner"));
+            GALRENORLexicalAnalyzer scanner = TestSupport.CompileScanner(spec + ".cs", "Gen.AnchorScanner");
+
+            Assert.Equal(new[] { "ID(ab)", "AB(ab)", "WS( )", "ID(ab)", "WS(\n)" },
+                TestSupport.Tokens(scanner, Write("input.txt", "ab\nab ab\n")));
+        }
+
+        [Fact]
+        public void CBufferReadsToTheEndAndBackOverItsLinesAndTheWrapOfItsHalves()
+        {
+            CBuffer cb = new CBuffer(Write("lines.txt", "one\ntwo\nxyz"));
+            Assert.False(cb.IsDone());
+            while (cb.NextChar() != Lib.EOF) { }
+            Assert.True(cb.IsDone());
+            Assert.Equal(Lib.EOF, cb.NextChar());
+            Assert.Contains("two", cb.GetPreviousLines(2));
+            Assert.Equal('y', cb.PeekChRelativly(-2));
+
+            cb = new CBuffer(Write("long.txt", new string('a', 3997) + "bcdef"));
+            for (int i = 0; i < 3997; i++) cb.NextChar();
+            cb.lexeme_begining = cb.forward;
+            for (int i = 0; i < 5; i++) cb.NextChar();
+            Assert.Equal("bcdef", cb.ExtractLexeme());
+        }
+
+        [Fact]
+        public void TheSymbolTableFindsATokenEqualToAStoredOne()
+        {
+            CSymbolTable st = new CSymbolTable();
+            st.Add(TokenAttribute.Action, "x", null);
+            Assert.Equal(0, st.Look_Up(TokenAttribute.Action, "x"));
+        }
+
+        [Fact]
         public void CLAG920ScannerTokenizesEveryShapeOfTheLexLanguage()
         {
             string file = Write("shapes.lex",
