@@ -181,7 +181,7 @@ namespace BelleLin
 
         }
   
-        public char PeekChRelativly(int n)
+        public char PeekChRelatively(int n)
         {
             char ch='\0';
 
@@ -202,7 +202,7 @@ namespace BelleLin
         /// Positive n reads n symbols forward and returns the last one. Negative n steps back |n|
         /// symbols and returns the last one stepped over.
         /// </summary>
-        public string PeekSymbolRelativly(int n)
+        public string PeekSymbolRelatively(int n)
         {
             string re = '\0'.ToString();
  

@@ -873,8 +873,8 @@ namespace BelleLin
             int pos2 = pos;
             string target="";
             
-            bool qqq = false;
-            while (qqq == false )
+            bool done = false;
+            while (done == false )
             {
                 ch2 = ch;
                 // This loop does not check the buffer end, so reaching the end of the buffer here
@@ -888,13 +888,13 @@ namespace BelleLin
                     case ' ':
                         break;
                     default:
-                        qqq = true;
+                        done = true;
                         pos2--;
                         break;
                 }
             }    
-            qqq=false;
-            while (pos2 < buf.Length && qqq == false)
+            done=false;
+            while (pos2 < buf.Length && done == false)
             {
                 switch (Q)
                 {
@@ -907,7 +907,7 @@ namespace BelleLin
                             case '\t':
                             case '\r':
                             case ' ':
-                                qqq = true;
+                                done = true;
                                 break;
                             default:
                                 if (ch2 != '\\')

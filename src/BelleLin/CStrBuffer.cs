@@ -43,7 +43,7 @@ namespace BelleLin
             return ch;
         }
 
-        public char Reatrct()
+        public char Retract()
         {
 
             forward--;
@@ -57,7 +57,7 @@ namespace BelleLin
         /// Reads the character at offset n from the current position without moving. A negative n
         /// looks back at characters already read.
         /// </summary>
-        public char PeekRertively(int n)
+        public char PeekRelatively(int n)
         {
 
             char ch = buffer[forward+n];

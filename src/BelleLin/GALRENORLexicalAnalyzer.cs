@@ -32,7 +32,7 @@ namespace BelleLin
 		protected int[] FinalStates ;
 		protected string[] Lookaheads ;
 
-		protected ArrayList AccetptionStates;
+		protected ArrayList AcceptionStates;
 		protected ArrayList LookaheadStates;
 		protected ArrayList TokenModes;
 		
@@ -44,12 +44,12 @@ namespace BelleLin
 			// Install must run first, because the loop below reads Lookaheads and a subclass sets
 			// it there.
 			Install() ;
-			AccetptionStates = new ArrayList();
+			AcceptionStates = new ArrayList();
 			LookaheadStates = new ArrayList();
 			TokenModes = new ArrayList();
 			// Each Lookaheads entry has the form "acceptStates;mode;lookaheadStates", and the
 			// Split needs all three fields. The lists are filled in parallel, so index k in
-			// AccetptionStates, TokenModes and LookaheadStates describes the same rule.
+			// AcceptionStates, TokenModes and LookaheadStates describes the same rule.
 			for ( int i=0; i<Lookaheads.Length; i++ )
 			{
 				string lah = Lookaheads[i];
@@ -62,7 +62,7 @@ namespace BelleLin
 				{
 					asSet.Add(int.Parse(strs2[ns]));
 				}
-				AccetptionStates.Add(asSet);
+				AcceptionStates.Add(asSet);
 
 				//token mode
 				char tokenmode = strs1[1]==""? ' ': strs1[1][0];
@@ -106,7 +106,7 @@ namespace BelleLin
 
 			int lnNum = ln1;
 
-			string warpedStr = "";
+			string wrappedStr = "";
 		
 			// Copies chars backwards from forward1 and prefixes a line tag at each newline. It
 			// stops once ln lines are gathered or the line count drops below zero.
@@ -116,19 +116,19 @@ namespace BelleLin
 			{
 				if ( sourceFile[i]=='\n' )
 				{
-					warpedStr = "[" + ln1 + "] " + warpedStr;
+					wrappedStr = "[" + ln1 + "] " + wrappedStr;
 					ln--;
 					ln1--;
 					if ( ln <0 || ln1<0 )
 					{
-						return "ERROR at the line no " + lnNum + " of " + (new FileInfo ( sourceFileName )).Name + "\n" + warpedStr;
+						return "ERROR at the line no " + lnNum + " of " + (new FileInfo ( sourceFileName )).Name + "\n" + wrappedStr;
 					}
 				}
-				warpedStr = sourceFile[i] + warpedStr; 		
+				wrappedStr = sourceFile[i] + wrappedStr; 		
 			}
-			warpedStr = "[" + ln1 + "] " + warpedStr;
-			warpedStr = "ERROR at the line no " + lnNum + " of " + (new FileInfo ( sourceFileName )).Name + "\n" + warpedStr;	
-			return warpedStr;	
+			wrappedStr = "[" + ln1 + "] " + wrappedStr;
+			wrappedStr = "ERROR at the line no " + lnNum + " of " + (new FileInfo ( sourceFileName )).Name + "\n" + wrappedStr;	
+			return wrappedStr;	
 		}
 
 	
@@ -243,10 +243,10 @@ namespace BelleLin
 				object retobj = Actions(cur_state) ;
 				// A null action or an empty lexeme ends scanning. forward jumps to the end, so
 				// IsDone turns true and the EOF string is returned. The message built by
-				// ConsoleWrtieError is discarded here.
+				// ConsoleWriteError is discarded here.
 				if ( retobj==null || lexeme_begining >= forward )
 				{
-					ConsoleWrtieError( to_show );
+					ConsoleWriteError( to_show );
 					forward = sourceFile.Length; 
 					return Lib.EOF.ToString();
 				}
@@ -262,9 +262,9 @@ namespace BelleLin
 		private int IndexOfLookahead(int acceptionState, ArrayList path, int n)
 		{
 			int i=0;
-			for ( int k=0; k<AccetptionStates.Count; k++ )
+			for ( int k=0; k<AcceptionStates.Count; k++ )
 			{
-				Set accepSet = (Set) AccetptionStates[k];
+				Set accepSet = (Set) AcceptionStates[k];
 				if ( accepSet.HasNum(acceptionState) )
 				{
 					Set lhSet =(Set ) LookaheadStates[k];
@@ -295,9 +295,9 @@ namespace BelleLin
 		/// </summary>
 		private bool IsFinalStateStop ( int s )
 		{
-			for ( int i=0; i<AccetptionStates.Count; i++ )
+			for ( int i=0; i<AcceptionStates.Count; i++ )
 			{
-				Set accepSet = (Set) AccetptionStates[i];
+				Set accepSet = (Set) AcceptionStates[i];
 				if ( accepSet.HasNum(s) )
 				{
 					if ((char)TokenModes[i]=='$' )
@@ -448,7 +448,7 @@ namespace BelleLin
 			return m;
 		}
 
-		public string ConsoleWrtieError ( string msg )
+		public string ConsoleWriteError ( string msg )
 		{
 			string fn = (new FileInfo ( sourceFileName )).Name;
 

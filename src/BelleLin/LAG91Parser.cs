@@ -34,7 +34,7 @@ namespace BelleLin
                // Starts as an empty automaton, and the loop below uses that emptiness to detect
                // the first token. If the specification has no token rules, this empty automaton is
                // what gets passed to the generator.
-               NFA zzz = new NFA();
+               NFA dfa = new NFA();
                CLAGenerator C = new CLAGenerator(sourcefn, NameSpace, ClassName);
                C.SaveLexFrame();
                lexan.install(sourcefn);
@@ -54,19 +54,19 @@ namespace BelleLin
                    Console.WriteLine(nfa.name);
                    // The first token's automaton is adopted as it stands, because there is nothing
                    // yet to combine it with.
-                   if (zzz.state.Count==0) 
-                       zzz=nfa;
+                   if (dfa.state.Count==0) 
+                       dfa=nfa;
                    else
                    {
                        // Each later token is joined to what has been merged so far, and the result
                        // is made deterministic straight away. For three tokens t1, t2, t3 this
                        // gives D(D(t1 | t2) | t3). The subset construction therefore runs once per
                        // token after the first, not once at the end.
-                       zzz = NFA.OrFinal(zzz, nfa);
-                       zzz = zzz.SubsetConstruction();
+                       dfa = NFA.OrFinal(dfa, nfa);
+                       dfa = dfa.SubsetConstruction();
                     }
                 }
-               C.GenerateLA(zzz);            
+               C.GenerateLA(dfa);            
         }
 
 

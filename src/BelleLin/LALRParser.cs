@@ -211,7 +211,7 @@ namespace BelleLin
                     states.Add(C[i].Clone());
                 }
                 else
-                    states[lalr[i]].UnionLookhead(C[i]);
+                    states[lalr[i]].UnionLookahead(C[i]);
             }
 
             tab.ActionTable.name = "Action Table";

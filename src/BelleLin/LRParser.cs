@@ -22,11 +22,11 @@ namespace BelleLin
         
         protected object[] S;
 
-        protected obj A;
-        protected obj O;
-        protected obj G;
-        protected obj P;
-        protected obj R;
+        protected InstallHelper A;
+        protected InstallHelper O;
+        protected InstallHelper G;
+        protected InstallHelper P;
+        protected InstallHelper R;
 
         public object yyoval
         {
@@ -55,9 +55,9 @@ namespace BelleLin
             input = new List<Terminal>();
             parsingTable = new LRParsingTable(grammar);
 
-            // All five helpers share one instance, because obj carries only the parser reference
-            // and the overload picks the target.
-            R = P = G = O = A = new obj(this);
+            // All five helpers share one instance, because InstallHelper carries only the parser
+            // reference and the overload picks the target.
+            R = P = G = O = A = new InstallHelper(this);
 
             install();
 
@@ -479,12 +479,12 @@ namespace BelleLin
         /// The Nonterminal and Terminal arguments only select an overload and are otherwise
         /// ignored.
         /// </summary>
-        protected class obj
+        protected class InstallHelper
         {
             LRParser parser;
             public Nonterminal N = new Nonterminal("");
             public Terminal T = new Terminal(":");
-            public obj(LRParser parser)
+            public InstallHelper(LRParser parser)
             {
                 this.parser = parser;
             }

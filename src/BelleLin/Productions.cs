@@ -251,7 +251,7 @@ namespace BelleLin
         /// LALR grammar에 대한 lookhead node 에 대한 방식으로 the tables(not just procedures, but all the contents in sets of items) of the two states are identical
         /// </summary>
         /// <param name="J"></param>
-        public void UnionLookhead(Productions J)
+        public void UnionLookahead(Productions J)
         {
             int idx;
             Production p;

@@ -118,7 +118,7 @@ namespace BelleLin
  
                        	for (int i = 1; i < m; i++)
                         {
-                            rs = rs.DotOperatoion(rs, nfa);
+                            rs = rs.DotOperation(rs, nfa);
                         }
                           
                           // From here an holds the i-fold concatenation, one longer on each OR.
@@ -126,8 +126,8 @@ namespace BelleLin
                           
                         for(int i=m; i<n; i++)
                         {
-                            an = an.DotOperatoion(an, nfa);
-                            rs=rs.OrOperatoion(rs,an);
+                            an = an.DotOperation(an, nfa);
+                            rs=rs.OrOperation(rs,an);
                         }
 
                        rs.name = ((NFA)re1).name + "{"+m+"."+n+"}";
@@ -152,21 +152,21 @@ namespace BelleLin
             {
                 case "|":
                     {
-                        rs = rs.OrOperatoion((NFA)rel, (NFA)rer);
+                        rs = rs.OrOperation((NFA)rel, (NFA)rer);
                         rs.name = "| " + rs.name ;
 
                         return rs;
                     }
                 case "/":
                     {
-                        rs = rs.DotOperatoionLookahead((NFA)rel, (NFA)rer);
+                        rs = rs.DotOperationLookahead((NFA)rel, (NFA)rer);
                         rs.name = "/ " + rs.name ;
 
                         return rs;
                     }
                 case ".":
                     {
-                        rs = rs.DotOperatoion((NFA)rel, (NFA)rer);
+                        rs = rs.DotOperation((NFA)rel, (NFA)rer);
                         rs.name = ". " + rs.name ;
                         return rs;
                     }
@@ -177,7 +177,7 @@ namespace BelleLin
                         rs = null;
 
                         int m, n;
-                        DecodeCharacterSet((string)rer, out m, out n);
+                        DecodeRepetition((string)rer, out m, out n);
  
                         for (int i = m; i <= n; i++)
                         {
@@ -191,14 +191,14 @@ namespace BelleLin
                                     tmp = nfa;
                                 else
                                 {
-                                    tmp = (nfa).DotOperatoion(tmp, nfa);
+                                    tmp = (nfa).DotOperation(tmp, nfa);
                                 }
                             }
 
                             if (rs == null)
                                 rs = tmp;
                             else
-                                rs = (rs).OrOperatoion(rs, tmp);
+                                rs = (rs).OrOperation(rs, tmp);
                         }
                         if (rs == null)
                             Error(" Error in the repetition " + rer + " : n is less than m.");
@@ -237,7 +237,7 @@ namespace BelleLin
                     {
                         case "*":
                             {
-                                nfa = nfa.ClosureOperatoion((NFA)re);
+                                nfa = nfa.ClosureOperation((NFA)re);
                                 nfa.name = string.Format("*");
                                 nfa.Display();
 
@@ -245,13 +245,13 @@ namespace BelleLin
                             }
                         case "+":
                             {
-                                nfa = nfa.PositiveClosureOperatoion((NFA) re);
+                                nfa = nfa.PositiveClosureOperation((NFA) re);
                                 nfa.name = string.Format("+");
                                 return nfa;
                             }
                         case "?":
                             {
-                                nfa = nfa.ZeroOrOneOperatoion((NFA)re);
+                                nfa = nfa.ZeroOrOneOperation((NFA)re);
                                 nfa.name = string.Format("?");
                                  return nfa;
                             }
@@ -259,7 +259,7 @@ namespace BelleLin
                         // text that directly follows a newline.
                         case "nLINE":
                             {
-                                nfa = nfa.DotOperatoion(new NFA(0, "\n", 1), (NFA)re);
+                                nfa = nfa.DotOperation(new NFA(0, "\n", 1), (NFA)re);
                                 nfa.name = string.Format("^");
                                 return nfa;
                             }
@@ -267,7 +267,7 @@ namespace BelleLin
                         // carriage return.
                         case "LINEr":
                             {
-                                nfa = nfa.DotOperatoion((NFA)re, new NFA(0, "\r", 1));
+                                nfa = nfa.DotOperation((NFA)re, new NFA(0, "\r", 1));
                                 nfa.name = string.Format("$");
                                 return nfa;
                             }
@@ -530,7 +530,7 @@ namespace BelleLin
         /// and last characters are skipped. For example "{2,4}" gives m=2, n=4. A missing ",n"
         /// leaves n at 0.
         /// </summary>
-        private void DecodeCharacterSet(string OmnC,out int m,out int n)
+        private void DecodeRepetition(string OmnC,out int m,out int n)
         {
                 int k = 0;
                 m = n = 0;
@@ -579,7 +579,7 @@ namespace BelleLin
                         // By this point NextChar has passed the '-', so offset -2 is the character
                         // before it. That character was already appended, so the loop starts at
                         // from+1.
-                        char from = s.PeekRertively(-2);
+                        char from = s.PeekRelatively(-2);
                         char to = s.NextChar();
 
                         // A descending or single-character range such as "c-a" throws.

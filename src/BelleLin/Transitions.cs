@@ -139,7 +139,7 @@ namespace BelleLin
         /// Returns every target for the edge, so more than one means a nondeterministic step; an
         /// empty set means no move.
         /// </summary>
-        public  Set NextSate(int p, string edge) 
+        public  Set NextState(int p, string edge) 
         {
             Set S = new Set();
             for (int i = 0; i < transs.Count;i++ )
@@ -153,13 +153,13 @@ namespace BelleLin
         /// Returns the first matching transition, or a default Trans with p and q zero and a null
         /// edge when there is none.
         /// </summary>
-        public Trans Next(int p,  string lookhead) 
+        public Trans Next(int p,  string lookahead) 
         {
            
             for (int i = 0; i < transs.Count; i++) 
             {
                 Trans t = (Trans)transs[i];
-                if (p == t.p && lookhead == t.edge) return t;
+                if (p == t.p && lookahead == t.edge) return t;
             }
             return new Trans();
         }
@@ -259,25 +259,25 @@ namespace BelleLin
         {
             NFA NFA_Temp = new NFA();
           
-            return NFA_Temp.OrOperatoion(M, N);
+            return NFA_Temp.OrOperation(M, N);
         }
         public static NFA OrFinal(NFA M, NFA N)
         {
             NFA NFA_Temp = new NFA();
           
-            return NFA_Temp.OrOperatoionFinal(M, N);
+            return NFA_Temp.OrOperationFinal(M, N);
         }
         public static NFA Dot(NFA M, NFA N)
         {
             NFA NFA_Temp = new NFA();
            
-            return NFA_Temp.DotOperatoion(M, N);
+            return NFA_Temp.DotOperation(M, N);
         }
         public static NFA Closure(NFA M)
         {
             NFA NFA_Temp = new NFA();
          
-            return NFA_Temp.ClosureOperatoion(M);
+            return NFA_Temp.ClosureOperation(M);
         }
         /// <summary>
         /// Only "*", "+" and "?" are accepted; any other mode prints a message and returns null.
@@ -289,11 +289,11 @@ namespace BelleLin
             switch (mode) 
             {
                 case "*":
-                    return NFA_Temp.ClosureOperatoion(M);
+                    return NFA_Temp.ClosureOperation(M);
                 case "+":
-                    return NFA_Temp.PositiveClosureOperatoion(M);
+                    return NFA_Temp.PositiveClosureOperation(M);
                 case "?":
-                    return NFA_Temp.ZeroOrOneOperatoion(M);
+                    return NFA_Temp.ZeroOrOneOperation(M);
             }
             System.Console.WriteLine("Closure Error");
             return null;
@@ -303,7 +303,7 @@ namespace BelleLin
         /// start at 1 so 0 stays free, and N starts right after M's highest state so the two never
         /// share numbers.
         /// </summary>
-        public NFA OrOperatoion(NFA M,NFA N)
+        public NFA OrOperation(NFA M,NFA N)
         {
             NFA df1 = new NFA();
             NFA df2 = new NFA();
@@ -332,11 +332,11 @@ namespace BelleLin
             return df1;
         }
         /// <summary>
-        /// Same shape as OrOperatoion but fills a fresh NFA and merges both token lists, so each
+        /// Same shape as OrOperation but fills a fresh NFA and merges both token lists, so each
         /// alternative keeps its own accept and lookahead states after renumbering.
         /// </summary>
-        public NFA OrOperatoionFinal(NFA M, NFA N)
-        {// OrOperatoionFinal
+        public NFA OrOperationFinal(NFA M, NFA N)
+        {// OrOperationFinal
             NFA df1 = new NFA();
             NFA df = new NFA();
             NFA df2 = new NFA();
@@ -379,7 +379,7 @@ namespace BelleLin
         /// Joins M then N as M/N and records one token whose accept state is the end of N and whose
         /// lookahead start is the start of N, so a match can end where N began.
         /// </summary>
-        public NFA DotOperatoionLookahead(NFA M, NFA N) 
+        public NFA DotOperationLookahead(NFA M, NFA N) 
         {
             // M/N
             NFA df = new NFA();
@@ -422,7 +422,7 @@ namespace BelleLin
             return df;
         }
         //<Expression> -> <Expression><Term>
-        public NFA DotOperatoion(NFA M, NFA N)
+        public NFA DotOperation(NFA M, NFA N)
         {
             // An empty part is the identity for concatenation, so the other side is returned
             // unchanged, not copied.
@@ -460,7 +460,7 @@ namespace BelleLin
         /// Builds R* from R shifted to start at 2. State 0 goes to 1, and 1 can enter R or skip to
         /// the new final state, which gives the zero-repeat case.
         /// </summary>
-        public NFA ClosureOperatoion(NFA M)
+        public NFA ClosureOperation(NFA M)
         {
             NFA M_Temp = new NFA();
             M_Temp.CopyFrom(M);
@@ -488,7 +488,7 @@ namespace BelleLin
         /// <summary>
         /// Like the star form but with no skip edge from the start, so R must match at least once.
         /// </summary>
-        public NFA PositiveClosureOperatoion(NFA M)
+        public NFA PositiveClosureOperation(NFA M)
         {
             // "R+" = "R*.R"
             NFA M_Temp = new NFA();
@@ -513,7 +513,7 @@ namespace BelleLin
         /// The edge from R's start straight to Qf allows zero matches; there is no back edge, so at
         /// most one match.
         /// </summary>
-        public NFA ZeroOrOneOperatoion(NFA M)
+        public NFA ZeroOrOneOperation(NFA M)
         {
             // "R?" = "R|e"
             M.Display();
@@ -589,7 +589,7 @@ namespace BelleLin
         /// Only the first matching alphabet entry is renamed, while every matching transition
         /// changes.
         /// </summary>
-        public void CHangeAlphabetSymbol(string FromSymbol, string ToSymbol)
+        public void ChangeAlphabetSymbol(string FromSymbol, string ToSymbol)
         {
             for (int i = 0; i < transition.transs.Count; i++)
             {
@@ -608,7 +608,7 @@ namespace BelleLin
         /// Splits states into accepting and non-accepting groups, then keeps splitting any group
         /// whose members lead into different groups on some symbol, until a pass changes nothing.
         /// </summary>
-        public NFA MinizationStates(NFA df)// 数目化简DFA
+        public NFA MinimizeStates(NFA df)// 数目化简DFA
         {
             System.Collections.ArrayList T = new System.Collections.ArrayList();
             System.Collections.ArrayList P = new System.Collections.ArrayList();
@@ -647,7 +647,7 @@ namespace BelleLin
                             // Only the first target is taken, which assumes the input is
                             // deterministic; the states with no move on the symbol make up the
                             // last part of setT.
-                            Set moves = df.transition.NextSate(p, a);
+                            Set moves = df.transition.NextState(p, a);
                             if (moves.Count == 0) setT[T.Count].Add(p);
                             int k = moves.Count > 0 ? moves[0] : -1;
                             for (int l = 0; l < T.Count; l++)
@@ -744,7 +744,7 @@ namespace BelleLin
                     string a = (string)New.Alphabet[i];
                     // Any member stands for its group once groups are stable, so the first
                     // member's move is used.
-                    Set moves = df.transition.NextSate(tset[0], a);
+                    Set moves = df.transition.NextState(tset[0], a);
                     if (moves.Count == 0) continue;
                     int k = moves[0];
                     int ii = 0;
@@ -898,7 +898,7 @@ namespace BelleLin
             // Trans is a shared field, so its list is cleared before each run; the index of a
             // subset in it becomes the DFA state number, so state 0 is always the start closure.
             Trans.sets.Clear();
-            Set T =ebsilonClosure(this.InitialState);
+            Set T =epsilonClosure(this.InitialState);
             Trans.Add(T);
 
             int idx_t = 0;
@@ -913,7 +913,7 @@ namespace BelleLin
                     for (int j = 0; j < Alphabet.Count; j++)
                     {
                         string alpha = (string)Alphabet[j];
-                        Set U = ebsilonClosure(move(T, alpha));
+                        Set U = epsilonClosure(move(T, alpha));
                         // An empty move result adds no transition and no state, so the DFA has no
                         // dead state and a missing edge means rejection.
                         if (U.values.Count > 0) 
@@ -979,11 +979,11 @@ namespace BelleLin
             Set ret = new Set();
             for (int i = 0; i < T.Count;i++ )
             {
-                ret += transition.NextSate(T[i], a);
+                ret += transition.NextState(T[i], a);
             }
             return ret;
         }
-        private Set ebsilonClosure(int s)
+        private Set epsilonClosure(int s)
         {
             Set ret = new Set();
             // The empty string is the epsilon edge label throughout this file.
@@ -993,7 +993,7 @@ namespace BelleLin
         private void closure(int s, string a, Set T)
         {
             T.Add(s);
-            Set ret = transition.NextSate(s, a);
+            Set ret = transition.NextState(s, a);
             for (int i = 0; i < ret.Count; i++)
             {
                 int t = ret[i];
@@ -1003,12 +1003,12 @@ namespace BelleLin
                     closure(ret[i], a, T);
             }
         }
-        private Set ebsilonClosure(Set T)
+        private Set epsilonClosure(Set T)
         {
             Set ret = new Set();
             for (int i = 0; i < T.Count; i++)
             {
-                ret += ebsilonClosure(T[i]);
+                ret += epsilonClosure(T[i]);
             }
             return ret;
         }

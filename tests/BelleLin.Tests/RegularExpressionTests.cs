@@ -29,7 +29,7 @@ namespace BelleLin.Tests
         {
             Lib.IsDebuging = false;
             NFA dfa = new RegularExpression().DFAFromRE("(a|b)*abb");
-            NFA min = dfa.MinizationStates(dfa);
+            NFA min = dfa.MinimizeStates(dfa);
 
             Assert.Equal(5, dfa.state.Count);
             Assert.Equal(4, min.state.Count);
@@ -51,7 +51,7 @@ namespace BelleLin.Tests
         {
             Lib.IsDebuging = false;
             NFA dfa = new RegularExpression().DFAFromRE(re);
-            NFA min = dfa.MinizationStates(dfa);
+            NFA min = dfa.MinimizeStates(dfa);
 
             Assert.Equal(states, min.state.Count);
             foreach (string s in Strings(6))

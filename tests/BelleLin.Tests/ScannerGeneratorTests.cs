@@ -81,7 +81,7 @@ namespace BelleLin.Tests
             Assert.True(cb.IsDone());
             Assert.Equal(Lib.EOF, cb.NextChar());
             Assert.Contains("two", cb.GetPreviousLines(2));
-            Assert.Equal('y', cb.PeekChRelativly(-2));
+            Assert.Equal('y', cb.PeekChRelatively(-2));
 
             cb = new CBuffer(Write("long.txt", new string('a', 3997) + "bcdef"));
             for (int i = 0; i < 3997; i++) cb.NextChar();
