@@ -12,7 +12,7 @@ namespace BelleLin
         /// Each refill reads at most 1999 characters, because one slot is kept for the sentinel.
         /// </summary>
         private const int BufferHalfSize = 2000;
-        private const int BufferSize = 2 * 2000;
+        private const int BufferSize = 2 * BufferHalfSize;
 
 
         private System.IO.StreamReader rs;
@@ -24,7 +24,7 @@ namespace BelleLin
         public  int  lexeme_begining = 0;
         public  int  forwardMax = 0;
 
-        private char[] buffer=new char[2*BufferHalfSize];
+        private char[] buffer=new char[BufferSize];
         private int    pageNo = 0;
         private int    lineNo = 0;
 
@@ -333,7 +333,7 @@ namespace BelleLin
 			CBuffer cb=new CBuffer(@"../../ScannerGen/TestDat.txt");
 			char ch=' ';
 			Console.WriteLine("\nSCH:");	
-			while((ch=cb.NextChar())!='\x001A')
+			while((ch=cb.NextChar())!=eof)
 			{
  				 Console.Write("["+ch+"]");
 			}
@@ -350,7 +350,7 @@ namespace BelleLin
 			cb.ResetLoad();
 
 			string s="";
-			while((s=cb.NextSymbol())!="\x001A")
+			while((s=cb.NextSymbol())!=eof.ToString())
 			{
 			  	Console.Write("["+s+"]");
 			}

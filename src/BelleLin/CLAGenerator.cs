@@ -127,14 +127,9 @@ namespace BelleLin
 	     string   s =  "using System;\r\nusing System.Collections.Generic;\r\nusing System.Text;\r\nusing System.Collections;\r\nusing System.IO;\r\n\r\nnamespace ";
                     s += NameSpace;
                     s += "\r\n{\r\n   public class " + ClassName + " : BelleLin.GALRENORLexicalAnalyzer \r\n    {\r\n       ";
-        System.IO.StreamWriter rs = new System.IO.StreamWriter(this.targetFileName);
-        try
+        using (System.IO.StreamWriter rs = new System.IO.StreamWriter(this.targetFileName))
         {
            rs.WriteLine(s);
-        }
-        finally
-        {
-         if (rs != null) rs.Dispose();
         }
         }
 
@@ -228,14 +223,9 @@ namespace BelleLin
 
             s+="                \r\n       }\r\n    }\r\n}";
 
-        System.IO.StreamWriter rs = new System.IO.StreamWriter(this.targetFileName,true);
-        try
+        using (System.IO.StreamWriter rs = new System.IO.StreamWriter(this.targetFileName,true))
         {
            rs.Write(s);
-        }
-        finally
-        {
-         if (rs != null) rs.Dispose();
         }
         }
     }

@@ -144,7 +144,6 @@ namespace BelleLin
 
        string bef = "";
        string aft = "";
-       string tmp = "";
        char ch;
        int pos = 0;
        int Q = 0;
@@ -179,7 +178,6 @@ namespace BelleLin
                   else if (ch == '\'')
                  {
                      bef = bef + ch;
-                     tmp = "";
                      Q = 3;
                  }
                    else
@@ -356,7 +354,6 @@ namespace BelleLin
               string d = (string)al[0];
               int m = int.Parse((string)al[1]);
               int n = int.Parse((string)al[2]);
-              string d2 = d;
       // Each repetition count k gets its own pattern made of k copies of "(d)". For example, with
       // d="a" and k=2 the pattern is "(a)(a)". These alternatives are ORed together into N2.
       for (int k = m; k <= n; k++)
@@ -364,11 +361,9 @@ namespace BelleLin
       // The pattern is reset before each count so that the copies do not accumulate across
       // iterations.
       tk.Value = "";
-      Token tk2;
       for (int i = 0; i < k; i++) 
       {
-        tk2=tk;
-        tk2.Value += "(" + d + ")";
+        tk.Value += "(" + d + ")";
       }
 
        NFA  n5 = R.DFAFromToken(tk);
@@ -444,12 +439,11 @@ namespace BelleLin
        int pos= 0;
         char ch;
         string exp="";
-        string d1 = "", d2 = "",d3="";
+        string d1 = "", d2 = "";
        
        while (pos < re.Length || Q == 2)
        {
            int n , m;
-           string d;
            int kk;
            switch (Q)
            {
@@ -529,7 +523,6 @@ namespace BelleLin
                    {
                        n = int.Parse(d1);
                        m = int.Parse(d2);
-                       d = "";
 
                        revalue = revalue + "{" + d1 + "," + d2 + "}";
                        Q = 0;
@@ -561,7 +554,7 @@ namespace BelleLin
                            // Stored definitions are already wrapped in parentheses, so the
                            // substituted text keeps its grouping. For example, with D defined as
                            // [0-9], "{D}+" becomes "([0-9])+".
-                           revalue = revalue + (string)map.GetByIndex(kk);
+                           revalue = revalue + map.GetByIndex(kk);
                            Q = 0;
                        }
                    }
@@ -602,7 +595,6 @@ namespace BelleLin
 
    public Token TokenFrom(string re, string action)
    {
-      RegularExpression R = new RegularExpression();
       string exp=ResolveReDef(re);
       Token T     = new Token();
       T.name     = re;
@@ -1013,7 +1005,7 @@ private void SaveLexFrame()
          {
             // Sorting makes the case labels appear in ascending state order.
             T.AcceptStates.Sort();
-            int key = (int )T.AcceptStates[j];
+            int key = T.AcceptStates[j];
 
             // A state is labelled only once across all tokens, because duplicate case labels would
             // not compile in the generated switch.
@@ -1055,7 +1047,7 @@ private void SaveLexFrame()
          Token        T = (Token) nfa.TokenList[i];
          for ( int j = 0; j < T.AcceptStates.Count; j++)
              {
-                 FinalStates = FinalStates + (string)T.AcceptStates[j].ToString() + ",";
+                 FinalStates = FinalStates + T.AcceptStates[j].ToString() + ",";
          }
       }
       FinalStates = FinalStates + "}";

@@ -78,7 +78,7 @@ namespace BelleLin
             CBuffer cb = new CBuffer(@"../../ScannerGen/TestDat.txt");
             char ch = ' ';
 
-            while ((ch = cb.NextChar()) != '\x001A')
+            while ((ch = cb.NextChar()) != Lib.EOF)
             {
                 Console.Write(ch);
             }

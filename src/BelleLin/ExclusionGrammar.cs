@@ -70,9 +70,7 @@ namespace BelleLin
 
             for (int i = 0; i < list.Length; i++)
             {
-                // The cast works through the interface, because Terminal implements
-                // IGrammarSymbol.
-                body.Add((IGrammarSymbol)list[i]);
+                body.Add(list[i]);
             }
         }
 
@@ -90,7 +88,7 @@ namespace BelleLin
             // when it names a nonterminal.
             for (int i = 2; i < strlist.Length; i++)
             {
-                this.body.Add((IGrammarSymbol)(new Terminal(strlist[i])));
+                this.body.Add(new Terminal(strlist[i]));
             }
         }
         

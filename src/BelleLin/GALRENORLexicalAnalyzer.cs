@@ -321,17 +321,12 @@ namespace BelleLin
 				alphabet.Add(trans[i,2]);
 			}
 
-			TextReader tr = new StreamReader(loadFn) ;
-			try
+			using (TextReader tr = new StreamReader(loadFn))
 			{
 				sourceFile = tr.ReadToEnd () ;
 				// Lib.EOF is appended as a sentinel, so the last token gets a char that fails its
 				// transition and is then closed by backtracking.
 				sourceFile += Lib.EOF;
-			}
-			finally
-			{
-				tr.Dispose () ;
 			}
 
 			forward=0 ;
@@ -464,7 +459,6 @@ namespace BelleLin
 		private void ResolveDefNameRE( object stidx, ref CSymbolTable st )
 		{
 			int i = (int) stidx;
-			string id = (string) st[i].token;
 			// The attribute shall be a string !!!
 			string re = (string) st[i].attribute;
 			string newRe = ResolveDefNameRE(re, ref st);

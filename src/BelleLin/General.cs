@@ -159,8 +159,7 @@ namespace BelleLin
                 {
                     if (ch < 32)
                     {
-                        string hex = string.Format("\\x{0:X}", (int)ch);
-                        str = hex;
+                        str = string.Format("\\x{0:X}", (int)ch);
                     }
                     else
                     {
@@ -295,13 +294,11 @@ namespace BelleLin
         public static string toHexas(string sc)
         {
             String str = "";
-            char c;
             foreach (char ch in sc)
             {
-                c = ch;
                 // Codes are joined with no separator or padding, e.g. "A\n" gives "41A", so the
                 // output cannot be split back into characters.
-                str += ((int)c).ToString("X");
+                str += ((int)ch).ToString("X");
             }
 
             return str;

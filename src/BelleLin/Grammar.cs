@@ -177,10 +177,10 @@ namespace BelleLin
             Console.WriteLine("\nFirst symbols of Nonterminals -------------------------");
             for (int i = 0; i < N.Count; i++)
             {
-                Console.Write("\n" + i + " " + (String)N[i] + ":  ");
+                Console.Write("\n" + i + " " + N[i] + ":  ");
                 // F must be filled with one list per nonterminal, in N's order, before this is
                 // called.
-                for (int j = 0; j < F[i].Count; j++) Console.Write((String)F[i][j] + ",");
+                for (int j = 0; j < F[i].Count; j++) Console.Write(F[i][j] + ",");
             }
             Console.WriteLine("\nFirst symbols of Nonterminals -------------------------End");
 
@@ -376,9 +376,7 @@ namespace BelleLin
 
         private bool isAlphaNumSM(string ss) 
         {
-            char ch;
-            foreach (char c in ss) {
-                ch = c;
+            foreach (char ch in ss) {
                 // An empty string counts as alphanumeric here.
                 if (ch < 'a' || ch > 'z') 
                     if(ch < '0' || ch > '9')

@@ -134,9 +134,8 @@ namespace BelleLin
 
             Console.WriteLine(parsingTable.ToString());
 
-            // Input is consumed from the end, so tokens are stored reversed with $ first. This
-            // list reads id * id + id... wait, it reads "id + id * id" from the last element
-            // backward is "id * id + id".
+            // Input is consumed from the end, so tokens are stored reversed with $ first: read
+            // from the last element backward, this list is "id * id + id".
             input.Add(new Terminal("$"));
             input.Add(new Terminal("id"));
             input.Add(new Terminal("+"));
@@ -240,8 +239,7 @@ namespace BelleLin
 
             do
             {
-                string lastLexeme = (string)lexan.lexan();
-                token = lastLexeme;
+                token = (string)lexan.lexan();
             } while (token == "WS");
 
             if (grammar.IsInT(token))

@@ -127,18 +127,11 @@ namespace BelleLin
             foreach (string s in lookahead)
                 p.lookahead.Add(s);
 
-            String sr;
-            foreach (object o in rights)
-            {
-                sr = (String)o;
-                p.rights.Add(sr);
-            }
+            foreach (string s in rights)
+                p.rights.Add(s);
             
-            foreach (object o in types)
-            {
-                sr = (String)o;
-                p.types.Add(sr);
-            }
+            foreach (string s in types)
+                p.types.Add(s);
             
             return p;
         }
@@ -155,13 +148,13 @@ namespace BelleLin
                 // The dot is drawn before the symbol it points at; the lookaheads follow as
                 // ",a/b".
                 if (i == dotPosition) s += "●";
-                s += (((String)rights[i]) + " ");
+                s += rights[i] + " ";
             }
             if (rights.Count == dotPosition) s += "●";
 
             for (int i = 0; i < lookahead.Count; i++)
-                if (i == 0) s += ("," + ((String)lookahead[i]));
-                else s += ("/" + ((String)lookahead[i]));
+                if (i == 0) s += ("," + lookahead[i]);
+                else s += ("/" + lookahead[i]);
 
             return s;
         }

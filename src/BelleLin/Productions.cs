@@ -203,19 +203,12 @@ namespace BelleLin
             if (Count != pds.Count)
                 return false;
 
-            Production p;
-            foreach (Object pds1 in pds)
-            {
-                p = (Production)pds1;
+            foreach (Production p in pds)
                 if (IsHasLR1(p) < 0)
                     return false;
-            }
-            foreach (Object this1 in this)
-            {
-                p = (Production)this1;
+            foreach (Production p in this)
                 if (pds.IsHasLR1(p) < 0)
                     return false;
-            }
             return true;
         }
 
@@ -229,19 +222,12 @@ namespace BelleLin
             if (Count != pds.Count)
                 return false;
 
-            Production p;
-            foreach (Object pds1 in pds)
-            {
-                p = (Production)pds1;
+            foreach (Production p in pds)
                 if (IsHasSameCore(p) < 0)
                     return false;
-            }
-            foreach (Object this1 in this)
-            {
-                p = (Production)this1;
+            foreach (Production p in this)
                 if (pds.IsHasSameCore(p) < 0)
                     return false;
-            }
             return true;
         }
 

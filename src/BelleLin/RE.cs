@@ -89,7 +89,7 @@ namespace BelleLin
                  dfa.TokenList.Add(token);
             }
             else
-                 Error("\n Error in RE.AddToken(object re, object action) .\n" + ((NFA)re).name + "/" + (string)action);
+                 Error("\n Error in RE.AddToken(object re, object action) .\n" + ((NFA)re).name + "/" + action);
 
             // The token is stored under the DFA's name, and the generator later ORs every entry of
             // TokenList into one DFA.
@@ -104,7 +104,6 @@ namespace BelleLin
         {
 
             NFA rs=new NFA() ;
-            string    s = "";
 
             switch ((string)mode)
             {
@@ -130,7 +129,7 @@ namespace BelleLin
                             rs=rs.OrOperation(rs,an);
                         }
 
-                       rs.name = ((NFA)re1).name + "{"+m+"."+n+"}";
+                       rs.name = nfa.name + "{"+m+"."+n+"}";
 
                        return rs; 
                     }
@@ -144,7 +143,6 @@ namespace BelleLin
         public NFA  re(object mode,object rel,object rer)
         {
             NFA    rs = new NFA() ;
-            string sr = "";
       
 
 
@@ -191,14 +189,14 @@ namespace BelleLin
                                     tmp = nfa;
                                 else
                                 {
-                                    tmp = (nfa).DotOperation(tmp, nfa);
+                                    tmp = nfa.DotOperation(tmp, nfa);
                                 }
                             }
 
                             if (rs == null)
                                 rs = tmp;
                             else
-                                rs = (rs).OrOperation(rs, tmp);
+                                rs = rs.OrOperation(rs, tmp);
                         }
                         if (rs == null)
                             Error(" Error in the repetition " + rer + " : n is less than m.");
@@ -227,7 +225,6 @@ namespace BelleLin
         public NFA re(object mode, object re)
         {
             NFA        nfa=new NFA();
-            CStrBuffer sb = new CStrBuffer();
             string s="";
             char ch;
 
@@ -238,7 +235,7 @@ namespace BelleLin
                         case "*":
                             {
                                 nfa = nfa.ClosureOperation((NFA)re);
-                                nfa.name = string.Format("*");
+                                nfa.name = "*";
                                 nfa.Display();
 
                                 return nfa;
@@ -246,13 +243,13 @@ namespace BelleLin
                         case "+":
                             {
                                 nfa = nfa.PositiveClosureOperation((NFA) re);
-                                nfa.name = string.Format("+");
+                                nfa.name = "+";
                                 return nfa;
                             }
                         case "?":
                             {
                                 nfa = nfa.ZeroOrOneOperation((NFA)re);
-                                nfa.name = string.Format("?");
+                                nfa.name = "?";
                                  return nfa;
                             }
                         // The pattern is prefixed with a required "\n" edge, so it only matches
@@ -260,7 +257,7 @@ namespace BelleLin
                         case "nLINE":
                             {
                                 nfa = nfa.DotOperation(new NFA(0, "\n", 1), (NFA)re);
-                                nfa.name = string.Format("^");
+                                nfa.name = "^";
                                 return nfa;
                             }
                         // A required "\r" edge is appended, so the match must be followed by a
@@ -268,7 +265,7 @@ namespace BelleLin
                         case "LINEr":
                             {
                                 nfa = nfa.DotOperation((NFA)re, new NFA(0, "\r", 1));
-                                nfa.name = string.Format("$");
+                                nfa.name = "$";
                                 return nfa;
                             }
                         // Any alphabet character except '\n' and '\r', as parallel edges from
@@ -297,7 +294,7 @@ namespace BelleLin
                             {
 
                                 nfa = new NFA(0, (string)re, 1);
-                                nfa.name = string.Format("Alpha : [{0}]", (string)re);
+                                nfa.name = string.Format("Alpha : [{0}]", re);
                                 return nfa;
                             }
                         case "Escape":
@@ -310,7 +307,7 @@ namespace BelleLin
                                 if (s[1] == 'n') s = "\n";
                                 else if (s[1] == 'r') s = "\r";
                                 else if (s[1] == 't') s = "\t";
-                                else s = ((char)s[1]).ToString();
+                                else s = s[1].ToString();
 
                                nfa = new NFA(0, s, 1);
                                nfa.name = string.Format("Escape : [{0}]", s);
@@ -326,18 +323,18 @@ namespace BelleLin
                                 s = (string)re;
 
                                 if (Lib.IsDigit(s[3]))
-                                    n = (s[3] - 48);
+                                    n = (s[3] - '0');
                                 else
                                     n = s[3] - 'A' + 10;
 
                                 n *= 16;
 
-                                n += Lib.IsDigit(s[4]) ? (s[4] - 48) : s[4] - 'A' + 10;
+                                n += Lib.IsDigit(s[4]) ? (s[4] - '0') : s[4] - 'A' + 10;
                                 ch = (char)n;
 
                                 nfa = new NFA(0, ch.ToString(), 1);
                                 
-                                nfa.name = string.Format("ChH1 : [{0}]", (string)re);
+                                nfa.name = string.Format("ChH1 : [{0}]", re);
                                 nfa.Display();
                                 return nfa;
                             }
@@ -350,14 +347,14 @@ namespace BelleLin
                                 s = (string)re;
 
                                 if (Lib.IsDigit(s[3]))
-                                    n = (s[3]-48);
+                                    n = (s[3]-'0');
                                 else
                                     n = s[3] - 'A' + 10;
                                 ch = (char)n;
 
                                 nfa = new NFA(0, ch.ToString(), 1);
                               
-                                nfa.name = string.Format("ChH0 : [{0}]", (string)re);
+                                nfa.name = string.Format("ChH0 : [{0}]", re);
                                 return nfa;
                             }
                         case "Ch":
@@ -367,7 +364,7 @@ namespace BelleLin
                                 ch = s[1];   
                                 nfa = new NFA(0, ch.ToString(), 1);
 
-                                nfa.name = string.Format("Ch:[{0}]", (string)re);
+                                nfa.name = string.Format("Ch:[{0}]", re);
                                return nfa;
                             }
                         case "ChEsc":
@@ -376,7 +373,7 @@ namespace BelleLin
                                 s = (string)re;
                                 nfa = new NFA(0, DecodeChEsc(s), 1);
                                
-                                nfa.name = string.Format("ChEsc : [{0}]", (string)re);
+                                nfa.name = string.Format("ChEsc : [{0}]", re);
                                 return nfa;
                             }
                         // The surrounding quotes are stripped and the characters are chained
@@ -512,14 +509,14 @@ namespace BelleLin
                             }
 
                         default:
-                            Error("\nError around the token [" + mode + "(" + (string)re + ")].");
+                            Error("\nError around the token [" + mode + "(" + re + ")].");
                             break;
                     }
 
             }
             catch (Exception)
             {
-                Error("\nError around the token [" + mode + "(" + (string)re + ")].");
+                Error("\nError around the token [" + mode + "(" + re + ")].");
             }
 
             return null;
@@ -544,9 +541,9 @@ namespace BelleLin
                     if (x == ',') { k = 1; continue; }
                    
                     if (k == 0)
-                        m = m * 10 + (x - 48);
+                        m = m * 10 + (x - '0');
                     else
-                        n = n * 10 + (x - 48);
+                        n = n * 10 + (x - '0');
                 }
         }
 

@@ -30,14 +30,12 @@ namespace BelleLin
             // name; the inner exception is not kept.
             try
             {
-                string RE = token.Value;
-                NFA tnfa = DFAFromRE(RE);
+                NFA tnfa = DFAFromRE(token.Value);
                 // The accept states are copied from the finished DFA, so they are numbered in the
                 // DFA's state space.
                 for (int i = 0; i < tnfa.FinalStates.Count; i++)
                 {
-                    int state = (int)tnfa.FinalStates[i];
-                    token.AcceptStates.Add(state);
+                    token.AcceptStates.Add(tnfa.FinalStates[i]);
                 }
                 tnfa.TokenList.Add(token);
                 tnfa.Display();
@@ -204,7 +202,7 @@ namespace BelleLin
                     {
                         if (!list.Contains(c))
                         {
-                            string str = ((char)c).ToString();
+                            string str = c.ToString();
                             if (nfa.state.Count == 0)
                                 nfa = new NFA(0, str, 1);
                             else
@@ -216,7 +214,7 @@ namespace BelleLin
                 {
                     foreach (char c in list)
                     {
-                        string str = ((char)c).ToString();
+                        string str = c.ToString();
                         if (nfa.state.Count == 0)
                             nfa = new NFA(0, str, 1);
                         else

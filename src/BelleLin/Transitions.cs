@@ -118,7 +118,7 @@ namespace BelleLin
                         idx = j;
                     }
                 }
-                transs[idx] = (Trans)transs[i];
+                transs[idx] = transs[i];
                 transs[i] = tr;     
             }
         }
